@@ -117,7 +117,7 @@ namespace SelraNia.Web.Views.Presenters
                 logicException = LogicExceptionHelper.ExtractLogicException(e);
             }
             Log.GetLog().Error(errorMessage, logicException ?? e);
-            BaseView.ShowError(logicException ?? e);
+            BaseView.ShowError(logicException ?? e ?? new Exception(message));
         }
 
         public void HandleException(string message, Exception e)

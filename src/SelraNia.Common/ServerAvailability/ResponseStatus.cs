@@ -1,0 +1,8 @@
+namespace SelraNia.Common.ServerAvailability
+{
+    public enum ResponseStatus
+    {
+        Succeeded,
+        ServerUnavailable
+    }
+}

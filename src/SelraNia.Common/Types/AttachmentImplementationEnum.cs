@@ -1,0 +1,10 @@
+namespace SelraNia.Common.Types
+{
+    public enum AttachmentImplementationEnum
+    {
+        SelraNiaPic,
+        FileSystem,
+        Web,
+        Server
+    }
+}

@@ -1,0 +1,11 @@
+namespace SelraNia.Common.Types
+{
+    public enum AttachmentTypeEnum
+    {
+        Unknown,
+        Picture,
+        Document,
+        FileLink,
+        WebLink
+    }
+}

@@ -1,0 +1,8 @@
+namespace SelraNia.Web.Views.Common.Enums
+{
+    public enum RequestSource
+    {
+        Web,
+        Office
+    }
+}

@@ -1,0 +1,6 @@
+namespace SelraNia.Web.Views.Common.Interfaces
+{
+    public interface IAttachmentView : IDataBoundView
+    {
+    }
+}
