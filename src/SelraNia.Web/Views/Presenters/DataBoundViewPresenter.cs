@@ -9,7 +9,7 @@ namespace SelraNia.Web.Views.Presenters
     #region data bound presenter
     public class DataBoundViewPresenter : BaseViewPresenter
     {
-        #region memebers
+        #region members
         private IDataBoundView DataBoundView { get; set; }
         #endregion
 
@@ -18,12 +18,12 @@ namespace SelraNia.Web.Views.Presenters
             this.DataBoundView = view;
         }
 
-        protected virtual void DataBindView(DataSet data, string dataMemeber, string keyFieldName)
+        protected virtual void DataBindView(DataSet data, string dataMember, string keyFieldName)
         {
             try
             {
                 DataBoundView.DataSource = data;
-                DataBoundView.DataMember = dataMemeber;
+                DataBoundView.DataMember = dataMember;
                 DataBoundView.KeyFieldName = keyFieldName;
                 DataBoundView.BindDataToView();
             }

@@ -100,10 +100,10 @@ namespace SelraNia.Web.Views.Presenters
         /// <summary>
         /// sets the ParentFieldName property of the view before binding the data
         /// </summary>
-        protected void DataBindView(DataSet data, string dataMemeber, string keyFieldName, string parentFieldName)
+        protected void DataBindView(DataSet data, string dataMember, string keyFieldName, string parentFieldName)
         {
             View.ParentFieldName = parentFieldName;
-            base.DataBindView(data, dataMemeber, keyFieldName);
+            base.DataBindView(data, dataMember, keyFieldName);
         }
         #endregion
 
