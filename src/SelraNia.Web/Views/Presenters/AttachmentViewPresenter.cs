@@ -103,8 +103,7 @@ namespace SelraNia.Web.Views.Presenters
         {
             string suffix = String.Empty;
             string url = this.GetAttachmentLink(out suffix, name);
-            string doneURL = string.Format("{0}?accountID={1}&documentID={2}&attachmentID={3}{4}", url, userID, docID, attachmentID, suffix);
-            return doneURL;
+            return string.Format("{0}?accountID={1}&documentID={2}&attachmentID={3}{4}", url, userID, docID, attachmentID, suffix);
         }
 
         private string GetAttachmentLink(out string suffix, string name)
